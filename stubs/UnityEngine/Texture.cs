@@ -1,0 +1,173 @@
+// Stand-in for the Unity engine's textures, sprites, Resources, cameras and webcam: not Unity's
+// code. A texture is an array of pixels; PNG decoding and encoding hand on to StbImageSharp and
+// StbImageWriteSharp. Nothing renders: Camera.Render draws nothing, and ReadPixels reads blank
+// (black) pixels. The webcam is a device stand-in: one front-facing camera with a blank picture.
+// Resources.LoadAll reads the image files of a folder under UNITY_RESOURCES, by default the
+// Resources folder beside the program.
+using System;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+
+    public enum TextureFormat { RGB24, ARGB32 }
+
+    public class Texture2D : Texture
+    {
+        Color32[] pixels;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false) { }
+
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
+        {
+            this.width = width;
+            this.height = height;
+            pixels = new Color32[width * height];
+        }
+
+        public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
+
+        public void SetPixels32(Color32[] colors) { pixels = (Color32[])colors.Clone(); }
+
+        public bool Resize(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            pixels = new Color32[width * height];
+            return true;
+        }
+
+        public void Apply() { }
+
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            for (int y = destY; y < Math.Min(height, destY + (int)source.height); y++)
+                for (int x = destX; x < Math.Min(width, destX + (int)source.width); x++)
+                    pixels[y * width + x] = new Color32(0, 0, 0, 255);
+        }
+
+        public byte[] EncodeToPNG()
+        {
+            byte[] data = new byte[pixels.Length * 4];
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                data[4 * i] = pixels[i].r;
+                data[4 * i + 1] = pixels[i].g;
+                data[4 * i + 2] = pixels[i].b;
+                data[4 * i + 3] = pixels[i].a;
+            }
+            using (var png = new MemoryStream())
+            {
+                new StbImageWriteSharp.ImageWriter().WritePng(data, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, png);
+                return png.ToArray();
+            }
+        }
+
+        // Takes the size of the picture; false where the bytes are no picture.
+        public bool LoadImage(byte[] data)
+        {
+            StbImageSharp.ImageResult image;
+            try { image = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
+            Resize(image.Width, image.Height);
+            for (int i = 0; i < pixels.Length; i++)
+                pixels[i] = new Color32(image.Data[4 * i], image.Data[4 * i + 1], image.Data[4 * i + 2], image.Data[4 * i + 3]);
+            return true;
+        }
+
+        internal Texture2D Copy()
+        {
+            return new Texture2D(width, height) { name = name, pixels = (Color32[])pixels.Clone() };
+        }
+
+        internal static Texture2D FromFile(string path)
+        {
+            var texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(path) };
+            texture.LoadImage(File.ReadAllBytes(path));
+            return texture;
+        }
+    }
+
+    public enum RenderTextureFormat { ARGB32 }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active;
+
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect };
+        }
+    }
+
+    public static class Resources
+    {
+        internal static string Folder()
+        {
+            return Environment.GetEnvironmentVariable("UNITY_RESOURCES") ?? Path.Combine(AppContext.BaseDirectory, "Resources");
+        }
+
+        // The pictures of the folder, sorted by file name, as sprites named after their files.
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string folder = Path.Combine(Folder(), path);
+            if (typeof(T) != typeof(Sprite) || !Directory.Exists(folder)) return new T[0];
+            return Directory.GetFiles(folder, "*.png").OrderBy(f => f, StringComparer.Ordinal)
+                .Select(f => (T)(Object)FromTexture(Texture2D.FromFile(f))).ToArray();
+        }
+
+        internal static Sprite FromTexture(Texture2D texture)
+        {
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+            sprite.name = texture.name;
+            return sprite;
+        }
+    }
+
+    public class Camera : Behaviour
+    {
+        public RenderTexture targetTexture;
+
+        public void Render() { }
+    }
+
+    public struct WebCamDevice
+    {
+        public string name { get; internal set; }
+        public bool isFrontFacing { get; internal set; }
+    }
+
+    public class WebCamTexture : Texture
+    {
+        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Front Camera", isFrontFacing = true } }; } }
+
+        public string deviceName;
+        public int videoRotationAngle { get { return 0; } }
+
+        public WebCamTexture()
+        {
+            width = 640;
+            height = 480;
+        }
+
+        public void Play() { }
+    }
+}
