@@ -71,6 +71,7 @@ public class DynamicScrollViewContent : MonoBehaviour {
 		// The SelectionController on the content object must be reset with the new count after the
 		// strip is built.
 		scrollViewContent.GetComponent<SelectionController>().DefaultSetting(itemAmount);
+		StartCoroutine (ChangeSnapElement ());
 	}
 	// Removes the item if a user went out of UI
 	public void RemovePreviousList(){

@@ -86,4 +86,21 @@ public class ItemStripTests : SceneTest
         Run("call " + GamePlay + "/Strip DynamicScrollViewContent.RemovePreviousList", "frames 1");
         Assert.Equal(0, Find(Content).transform.childCount);
     }
+
+    [Fact]
+    public void TheStillStripSnapsTheNearestCellOnlyWithThePointerOffTheUI()
+    {
+        OpenGamePlay();
+        Run("frames 3");
+        RectTransform content = Get<RectTransform>(Content);
+        content.anchoredPosition = new Vector2(-770, 0);
+        Run("mouse move 270 260");
+        Assert.Equal(-770, content.anchoredPosition.x);
+        Get<ScrollRect>(GamePlay + "/Strip").velocity = new Vector2(50, 0);
+        Run("mouse move 0 0");
+        Assert.Equal(-770, content.anchoredPosition.x);
+        Get<ScrollRect>(GamePlay + "/Strip").velocity = Vector2.zero;
+        Run("frames 1");
+        Assert.Equal(-760, content.anchoredPosition.x);
+    }
 }

@@ -49,6 +49,7 @@ public abstract class SceneTest : IDisposable
         Console.SetOut(console);
         string[] thrown = Engine.errors.ToArray();
         Engine.Reset();
+        if (Directory.Exists(gallery)) Directory.Delete(gallery, true);
         Assert.Empty(thrown);
     }
 }
