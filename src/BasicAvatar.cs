@@ -29,9 +29,8 @@ public class BasicAvatar : MonoBehaviour {
 	// Changed to default setting if game get reactivated
 	public void ChangeToBasic(){
 		// InActivate all item first
-		for (int i = 0; i < this.transform.childCount - 1; i++)
+		for (int i = 0; i < this.transform.childCount; i++)
 		{
-			// The loop stops at childCount - 1, so the last child keeps its current active state.
 			this.transform.GetChild(i).gameObject.SetActive(false);
 		}
 		// Active item to show

@@ -117,5 +117,6 @@ public class RandomAvatarGenerator : MonoBehaviour {
         // Shares this dictionary itself, not a copy, so the next OnEnable's reset leaves it intact
         // only because a new dictionary is created.
         UIController.instance.dRandomCharacterIds = randomIds;
+        UIController.instance.isRandomCharacterSelected = true;
     }
 }
