@@ -84,6 +84,7 @@ public class CameraController : MonoBehaviour
         // Mirrors the live front-camera image horizontally so the selfie preview reads like a
         // mirror.
         selfiePlane.GetComponent<RectTransform>().localScale = new Vector3(-1, 1, 1);
+        baseRotation = selfiePlane.transform.rotation;
 
         Debug.Log("Script has been started");
 
@@ -101,8 +102,8 @@ public class CameraController : MonoBehaviour
 
     void Update()
     {
-        // Counter-rotates the preview by the angle the camera reports each frame; baseRotation is
-        // never assigned, so it stays the default all-zero quaternion.
+        // Counter-rotates the preview from the plane's own rotation, kept in Start, by the angle the
+        // camera reports each frame.
         this.selfiePlane.transform.rotation = this.baseRotation * Quaternion.AngleAxis(mCamera.videoRotationAngle, -Vector3.forward);
     }
 
