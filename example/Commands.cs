@@ -121,11 +121,11 @@ public static class Commands
         catch (TargetInvocationException e) { return "(" + e.InnerException.GetType().Name + ")"; }
     }
 
-    // Objects by name, lists with their items.
+    // Objects by name (unnamed ones by type), lists with their items.
     public static string Text(object value)
     {
         if (value == null) return "null";
-        if (value is Object o) return o.name;
+        if (value is Object o) return o.name == "" ? "(" + o.GetType().Name + ")" : o.name;
         if (value is string s) return s;
         if (value is IEnumerable list) return "[" + string.Join(", ", list.Cast<object>().Select(Text)) + "]";
         return Convert.ToString(value, CultureInfo.InvariantCulture);
