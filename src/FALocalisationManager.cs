@@ -13,9 +13,9 @@ public class FALocalisationManager : MonoBehaviour {
 		// The manager is cached in Awake so SwitchLanguage can run before Start; this object must
 		// be awake before any language switch.
 		languageManager = LanguageManager.Instance;
-		// Only a language change fills ChangeText, so its strings stay unset until the first
-		// ChangeLanguage call after this subscription.
+		// ChangeText is filled now from the loaded language, and again on every language change.
 		languageManager.OnChangeLanguage += OnChangeLanguage;
+		OnChangeLanguage(languageManager);
 	}
 
 	// Event when Language Changed
