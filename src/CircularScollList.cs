@@ -70,8 +70,6 @@ public class CircularScollList : MonoBehaviour {
                         isSliding = true;
 
                         panelNextPos = panelCurrentPos - diffBetweenTwoItem;
-                        // Index wraps to 0 past the end, but a right swipe below 0 clamps to 0
-                        // instead of wrapping.
                         if (currentItemNumber >= numberOfItem)
                         {
                             currentItemNumber = 0;
@@ -87,7 +85,7 @@ public class CircularScollList : MonoBehaviour {
                         panelNextPos = panelCurrentPos + diffBetweenTwoItem;
                         if (currentItemNumber < 0)
                         {
-                            currentItemNumber = 0;
+                            currentItemNumber = numberOfItem - 1;
                         }
                     }
                 }
