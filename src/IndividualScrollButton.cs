@@ -48,8 +48,8 @@ public class IndividualScrollButton : MonoBehaviour {
 		buttonDistance = rootParent.buttonDistance;
 
 		// For checking the boundary limit so that the toggle only display x count
-		leftBoundWorldPosX =  (float)buttonDistance * ((float)(-1 * totalChild / 2));
-		rightBoundWorldPosX = (float)buttonDistance * ((float)(totalChild / 2));
+		leftBoundWorldPosX =  (float)buttonDistance * ((float)(-1 * totalChild) / 2);
+		rightBoundWorldPosX = (float)buttonDistance * ((float)totalChild / 2);
 	}
 
 	void Start(){
@@ -97,7 +97,7 @@ public class IndividualScrollButton : MonoBehaviour {
 		}
 		else if(shiftRight && lastId == currentIndex){
 			Debug.Log ("Name : " + gameObject.name + "Left " + currentIndex);
-			thisTransform.anchoredPosition = prevButton.GetComponent<RectTransform> ().anchoredPosition - new Vector2(buttonDistance, thisTransform.anchoredPosition.y);
+			thisTransform.anchoredPosition = prevButton.GetComponent<RectTransform> ().anchoredPosition + new Vector2(buttonDistance, thisTransform.anchoredPosition.y);
 			CheckLastElement ();
 			CheckBoundary ();
 		}

@@ -58,8 +58,8 @@ public class TestCircularList : MonoBehaviour {
     {
         if (!dragging)
         {
-            // The target is recomputed from the current position each frame. minButtonNum stays 0
-            // unless set elsewhere.
+            // The target is recomputed from the current position each frame. minButtonNum is the
+            // button nearest the center when the drag ended.
             LerpToBttn(panel.anchoredPosition.x - distance[minButtonNum]);
         }       
 	}
@@ -84,10 +84,16 @@ public class TestCircularList : MonoBehaviour {
 
     public void StartDrag()
     {
+        dragging = true;
     }
 
     public void EndDrag()
     {
+        // The button nearest the center settles on it, from whichever side it stands.
+        CheckEndElement();
+        minButtonNum = System.Array.IndexOf(distance, Mathf.Min(distance));
+        distance[minButtonNum] = -distanceForEnd[minButtonNum];
+        dragging = false;
     }
 
     void CalculateDistance()
