@@ -86,11 +86,15 @@ namespace UnityEngine
             return new Texture2D(width, height) { name = name, pixels = (Color32[])pixels.Clone() };
         }
 
-        internal static Texture2D FromFile(string path)
+        // The PNG pictures of a folder, sorted by file name, each named after its file.
+        internal static Texture2D[] FromFolder(string folder)
         {
-            var texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(path) };
-            texture.LoadImage(File.ReadAllBytes(path));
-            return texture;
+            return Directory.GetFiles(folder, "*.png").OrderBy(f => f, StringComparer.Ordinal).Select(path =>
+            {
+                var texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(path) };
+                texture.LoadImage(File.ReadAllBytes(path));
+                return texture;
+            }).ToArray();
         }
     }
 
@@ -129,8 +133,7 @@ namespace UnityEngine
         {
             string folder = Path.Combine(Folder(), path);
             if (typeof(T) != typeof(Sprite) || !Directory.Exists(folder)) return new T[0];
-            return Directory.GetFiles(folder, "*.png").OrderBy(f => f, StringComparer.Ordinal)
-                .Select(f => (T)(Object)FromTexture(Texture2D.FromFile(f))).ToArray();
+            return Texture2D.FromFolder(folder).Select(t => (T)(Object)FromTexture(t)).ToArray();
         }
 
         internal static Sprite FromTexture(Texture2D texture)

@@ -63,8 +63,7 @@ namespace UnityEngine
         // Each picture of the bundle as a texture followed by its sprite.
         public Object[] LoadAllAssets()
         {
-            return Directory.GetFiles(folder, "*.png").OrderBy(f => f, StringComparer.Ordinal)
-                .Select(Texture2D.FromFile).SelectMany(t => new Object[] { t, Resources.FromTexture(t) }).ToArray();
+            return Texture2D.FromFolder(folder).SelectMany(t => new Object[] { t, Resources.FromTexture(t) }).ToArray();
         }
     }
 }
