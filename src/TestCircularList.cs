@@ -58,8 +58,9 @@ public class TestCircularList : MonoBehaviour {
     {
         if (!dragging)
         {
-            // The target is recomputed from the current position each frame. minButtonNum is the
-            // button nearest the center when the drag ended.
+            // minButtonNum is the button nearest the center when the drag ended. Its offset from the
+            // center is taken afresh each frame, so the target stays put while the panel moves.
+            distance[minButtonNum] = bttns[minButtonNum].transform.position.x - center.transform.position.x;
             LerpToBttn(panel.anchoredPosition.x - distance[minButtonNum]);
         }       
 	}
@@ -92,7 +93,6 @@ public class TestCircularList : MonoBehaviour {
         // The button nearest the center settles on it, from whichever side it stands.
         CheckEndElement();
         minButtonNum = System.Array.IndexOf(distance, Mathf.Min(distance));
-        distance[minButtonNum] = -distanceForEnd[minButtonNum];
         dragging = false;
     }
 

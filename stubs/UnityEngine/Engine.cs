@@ -13,7 +13,9 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float frameTime = 0.1f;
+        // A test may set another frame time; Reset puts 0.1 s back.
+        public static float frameTime = 0.1f;
+        static double clock;
         public static readonly List<GameObject> roots = new List<GameObject>();
         // What the scripts threw, as the engine's console shows it.
         public static readonly List<string> errors = new List<string>();
@@ -69,7 +71,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             frameCount++;
-            Time.time = (float)(frameCount * (double)frameTime);
+            Time.time = (float)(clock += frameTime);
             foreach (Component c in Components())
                 if (c is MonoBehaviour b && b.isOn && !b.started) { b.started = true; Send(b, "Start"); }
             foreach (Component c in Components())
@@ -93,6 +95,8 @@ namespace UnityEngine
             doomed.Clear();
             errors.Clear();
             frameCount = 0;
+            frameTime = 0.1f;
+            clock = 0;
             Time.time = 0;
             quitRequested = false;
             platform = DefaultPlatform();
