@@ -50,7 +50,6 @@ public class RandomAvatarGenerator : MonoBehaviour {
     {
         // Rebuilt every enable; the new dictionary also detaches any earlier one handed to
         // UIController.
-        randomIds.Clear();
         randomIds = new Dictionary<string, int>();
 
         for (int i = 0 ; i < allCharacterParts.Count ; i++)

@@ -39,13 +39,15 @@ public class AvatarTests : SceneTest
         Image[] parts = Find(GamePlay + "/RandomAvatar").transform.Cast<Transform>().Select(t => t.GetComponent<Image>()).ToArray();
         Assert.All(parts.Where(p => p.enabled), p => Assert.Matches("^(F|G)_", p.sprite.name));
         Assert.False(parts.Single(p => p.name == "Beard").enabled);
-        Run("call " + GamePlay + "/RandomAvatar RandomAvatarGenerator.SetRandomAvatarId", "call " + Avatar + " BasicAvatar.ChangeToBasic");
+        var chosen = parts.Select(p => new { p.enabled, p.sprite }).ToArray();
+        Run("call " + GamePlay + "/RandomAvatar RandomAvatarGenerator.SetRandomAvatarId", "active " + GamePlay + "/RandomAvatar false", "active " + GamePlay + "/RandomAvatar true");
+        Run("call " + Avatar + " BasicAvatar.ChangeToBasic");
         ItemType[] slots = { ItemType.BackGround, ItemType.Equipment, ItemType.Body, ItemType.Face, ItemType.Eyes, ItemType.Ear, ItemType.Nose, ItemType.Mouth, ItemType.Dress, ItemType.Beard, ItemType.Hair, ItemType.HeadDress };
         for (int i = 0; i < slots.Length; i++)
         {
             Image put = Part(slots[i]).GetComponent<Image>();
-            Assert.Equal(parts[i].enabled, put.enabled);
-            if (put.enabled) Assert.Equal(parts[i].sprite, put.sprite);
+            Assert.Equal(chosen[i].enabled, put.enabled);
+            if (put.enabled) Assert.Equal(chosen[i].sprite, put.sprite);
         }
         Assert.False(UI.isRandomCharacterSelected);
     }
