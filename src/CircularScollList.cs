@@ -58,8 +58,6 @@ public class CircularScollList : MonoBehaviour {
         {
                  endSwipePositionX = Input.mousePosition.x;
                 
-                // Drags of 50 pixels or less still count as a release and advance one item left,
-                // same as a left swipe.
                 if (Mathf.Abs(endSwipePositionX - startSwipePositionX) > 50f)
                 {
                     // swipe occured
@@ -91,14 +89,10 @@ public class CircularScollList : MonoBehaviour {
                 }
                 else
                 {
-                        currentItemNumber++;
+                        // A tap or a drag of 50 pixels or less slides back to where the drag began.
                         isSliding = true;
 
-                        panelNextPos = panelCurrentPos - diffBetweenTwoItem;
-                        if (currentItemNumber >= numberOfItem)
-                        {
-                            currentItemNumber = 0;
-                        }
+                        panelNextPos = panelCurrentPos;
                 }
                
             this.lerpComplete = false;
