@@ -31,25 +31,26 @@ public class ShareTests : SceneTest
         Assert.Equal(new[] { true, true, true, true }, ExportButtons());
     }
 
+    static void AssertCentred(string card)
+    {
+        Assert.Equal(card, UI.selectedCard.name);
+        Assert.Equal(540, UI.selectedCard.position.x, 3);
+    }
+
     [Fact]
     public void SwipesShowTheNextOrPreviousCardWrappingAtBothEnds()
     {
         Run("active Canvas/CardPanel true", "mouse down 540 1700", "mouse up 540 1700", "frames 12");
-        Assert.Equal("Card0", UI.selectedCard.name);
-        Assert.Equal(540, UI.selectedCard.position.x, 3);
+        AssertCentred("Card0");
         Run("mouse down 540 960", "mouse move 570 960", "mouse up 570 960", "frames 12");
-        Assert.Equal("Card0", UI.selectedCard.name);
-        Assert.Equal(540, UI.selectedCard.position.x, 3);
+        AssertCentred("Card0");
         Run("mouse down 540 960", "mouse move 700 960", "mouse up 700 960", "frames 12");
         Assert.Equal(2, UI.cardList.currentItemNumber);
-        Assert.Equal("Card2", UI.selectedCard.name);
-        Assert.Equal(540, UI.selectedCard.position.x, 3);
+        AssertCentred("Card2");
         Run("mouse down 540 960", "mouse move 400 960", "mouse up 400 960", "frames 12");
-        Assert.Equal("Card0", UI.selectedCard.name);
-        Assert.Equal(540, UI.selectedCard.position.x, 3);
+        AssertCentred("Card0");
         Run("mouse down 540 960", "mouse move 400 960", "mouse up 400 960", "frames 12");
-        Assert.Equal("Card1", UI.selectedCard.name);
-        Assert.Equal(540, UI.selectedCard.position.x, 3);
+        AssertCentred("Card1");
     }
 
     [Fact]
