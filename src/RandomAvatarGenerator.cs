@@ -112,7 +112,6 @@ public class RandomAvatarGenerator : MonoBehaviour {
 
     public void SetRandomAvatarId()
     {
-        UIController.instance.dRandomCharacterIds.Clear();
         // Shares this dictionary itself, not a copy, so the next OnEnable's reset leaves it intact
         // only because a new dictionary is created.
         UIController.instance.dRandomCharacterIds = randomIds;

@@ -40,7 +40,7 @@ public class AvatarTests : SceneTest
         Assert.All(parts.Where(p => p.enabled), p => Assert.Matches("^(F|G)_", p.sprite.name));
         Assert.False(parts.Single(p => p.name == "Beard").enabled);
         var chosen = parts.Select(p => new { p.enabled, p.sprite }).ToArray();
-        Run("call " + GamePlay + "/RandomAvatar RandomAvatarGenerator.SetRandomAvatarId", "active " + GamePlay + "/RandomAvatar false", "active " + GamePlay + "/RandomAvatar true");
+        Run("call " + GamePlay + "/RandomAvatar RandomAvatarGenerator.SetRandomAvatarId", "call " + GamePlay + "/RandomAvatar RandomAvatarGenerator.SetRandomAvatarId", "active " + GamePlay + "/RandomAvatar false", "active " + GamePlay + "/RandomAvatar true");
         Run("call " + Avatar + " BasicAvatar.ChangeToBasic");
         ItemType[] slots = { ItemType.BackGround, ItemType.Equipment, ItemType.Body, ItemType.Face, ItemType.Eyes, ItemType.Ear, ItemType.Nose, ItemType.Mouth, ItemType.Dress, ItemType.Beard, ItemType.Hair, ItemType.HeadDress };
         for (int i = 0; i < slots.Length; i++)
