@@ -90,14 +90,14 @@ public class IndividualScrollButton : MonoBehaviour {
 			Debug.Log ("Name : " + gameObject.name + "Right " + currentIndex);
 			// Only the end element found by CheckEndElement moves, which stops several buttons
 			// from jumping in the same frame.
-			thisTransform.anchoredPosition = nextButton.GetComponent<RectTransform> ().anchoredPosition - new Vector2(buttonDistance, thisTransform.anchoredPosition.y);
+			thisTransform.anchoredPosition = nextButton.GetComponent<RectTransform> ().anchoredPosition - new Vector2(buttonDistance, 0);
 			CheckLastElement ();
 			// Rechecks after the move in case the new place is also out of bounds.
 			CheckBoundary ();
 		}
 		else if(shiftRight && lastId == currentIndex){
 			Debug.Log ("Name : " + gameObject.name + "Left " + currentIndex);
-			thisTransform.anchoredPosition = prevButton.GetComponent<RectTransform> ().anchoredPosition + new Vector2(buttonDistance, thisTransform.anchoredPosition.y);
+			thisTransform.anchoredPosition = prevButton.GetComponent<RectTransform> ().anchoredPosition + new Vector2(buttonDistance, 0);
 			CheckLastElement ();
 			CheckBoundary ();
 		}

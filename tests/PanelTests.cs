@@ -39,12 +39,15 @@ public class PanelTests : SceneTest
     {
         // At 60 frames a second the settle takes many small steps toward a target that must stay put.
         Engine.frameTime = 1 / 60f;
+        // The buttons stand above the strip's line; a wrap keeps each on it.
+        foreach (Transform button in Find("CircularStrip").transform) button.localPosition += new Vector3(0, 50, 0);
         Run("active CircularStrip true", "frames 1", "call CircularStrip TestCircularList.StartDrag");
         Func<float[]> places = () => Find("CircularStrip").transform.Cast<Transform>().Select(t => t.position.x).ToArray();
         Run("set CircularStrip RectTransform.anchoredPosition -200,0", "frames 1");
         Assert.Equal(new float[] { 400, -400, -200, 0, 200 }, places());
         Run("set CircularStrip RectTransform.anchoredPosition 150,0", "frames 1");
         Assert.Equal(new float[] { -250, -50, 150, 350, -450 }, places());
+        Assert.All(Find("CircularStrip").transform.Cast<Transform>(), t => Assert.Equal(50, t.localPosition.y));
         Run("call CircularStrip TestCircularList.EndDrag", "frames 60");
         Assert.Equal(new float[] { -200, 0, 200, 400, -400 }, places(), (a, b) => Math.Abs(a - b) < 0.03f);
         Assert.True(Get<TestCircularList>("CircularStrip").dragging);
