@@ -159,7 +159,8 @@ public class FacebookManager : MonoBehaviour
         float screenShotHeight = drawContents.rect.height * heightScale;
 
         Texture2D snapShot = new Texture2D((int)screenShotWidth, (int)screenShotHeight, TextureFormat.ARGB32, false);
-        RenderTexture snapShotRT = new RenderTexture((int)screenShotWidth, (int)screenShotHeight, 24, RenderTextureFormat.ARGB32);
+        // The camera renders the whole screen, and the export image's part of it is read.
+        RenderTexture snapShotRT = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
         RenderTexture.active = snapShotRT;
 
         screenshotCaptureCamera.targetTexture = snapShotRT;
@@ -168,10 +169,13 @@ public class FacebookManager : MonoBehaviour
         yield return new WaitForEndOfFrame();
 
         snapShot.ReadPixels(new Rect(drawContents.TransformPoint(drawContents.anchorMin).x,
-            drawContents.TransformPoint(drawContents.anchorMin).y, snapShotRT.width,
-            snapShotRT.height), 0, 0);
+            drawContents.TransformPoint(drawContents.anchorMin).y, snapShot.width,
+            snapShot.height), 0, 0);
 
         snapShot.Apply();
+        screenshotCaptureCamera.targetTexture = null;
+        RenderTexture.active = null;
+        Destroy(snapShotRT);
 
         yield return new WaitForEndOfFrame();
 
@@ -179,6 +183,8 @@ public class FacebookManager : MonoBehaviour
         Debug.Log("what happen");
         Texture2D tex = Instantiate(snapShot);
         byte[] screenshot = tex.EncodeToPNG();
+        Destroy(snapShot);
+        Destroy(tex);
 
         yield return new WaitForEndOfFrame();
 

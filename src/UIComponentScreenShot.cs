@@ -113,25 +113,30 @@ public class UIComponentScreenShot : MonoBehaviour
         float screenShotHeight = drawContents.rect.height * heightScale;
 
         Texture2D snapShot = new Texture2D((int)screenShotWidth, (int)screenShotHeight, TextureFormat.RGB24, false);
-        RenderTexture snapShotRT = new RenderTexture((int)screenShotWidth, (int)screenShotHeight, 24, RenderTextureFormat.ARGB32);
+        RenderTexture snapShotRT = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
 
-        // ReadPixels reads from the active render texture, so it is set before the camera renders
-        // into it.
+        // The camera renders the whole screen, and the element's part of it is read. ReadPixels reads
+        // from the active render texture, so it is set before the camera renders into it.
         RenderTexture.active = snapShotRT;
         screenshotCaptureCamera.targetTexture = snapShotRT;
 
         screenshotCaptureCamera.Render();
         yield return new WaitForEndOfFrame();
 
-        snapShot.ReadPixels(new Rect(drawContents.TransformPoint(drawContents.anchorMin).x, drawContents.TransformPoint(drawContents.anchorMin).y, snapShotRT.width, snapShotRT.height), 0, 0);
+        snapShot.ReadPixels(new Rect(drawContents.TransformPoint(drawContents.anchorMin).x, drawContents.TransformPoint(drawContents.anchorMin).y, snapShot.width, snapShot.height), 0, 0);
 
         snapShot.Apply();
+        // The camera and ReadPixels go back to the screen before the render texture is destroyed.
+        screenshotCaptureCamera.targetTexture = null;
+        RenderTexture.active = null;
+        Destroy(snapShotRT);
 
         yield return new WaitForEndOfFrame();
 
         // The copy is what gets resized and saved, so the pixels read into snapShot stay as
         // captured.
         Texture2D newTex = Instantiate(snapShot) as Texture2D;
+        Destroy(snapShot);
         if (cardButtonClicked == false)
         {
             // A page capture is resized to a square of exportWidthValue on each side.
@@ -140,6 +145,7 @@ public class UIComponentScreenShot : MonoBehaviour
         }
 
         captureSnapShot.SaveTextureToGallery(newTex);
+        Destroy(newTex);
         // Reset after each save, so the next page capture gets resized again.
         cardButtonClicked = false;
         savedImageText.text = ChangeText.SaveImageText;
@@ -154,7 +160,7 @@ public class UIComponentScreenShot : MonoBehaviour
         float screenShotWidth = drawContents.rect.width * widthScale;
         float screenShotHeight = drawContents.rect.height * heightScale;
         Texture2D snapShot = new Texture2D((int)screenShotWidth, (int)screenShotHeight, TextureFormat.RGB24, false);
-        RenderTexture snapShotRT = new RenderTexture((int)screenShotWidth, (int)screenShotHeight, 24, RenderTextureFormat.ARGB32);
+        RenderTexture snapShotRT = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.ARGB32);
 
         RenderTexture.active = snapShotRT;
         screenshotCaptureCamera.targetTexture = snapShotRT;
@@ -164,17 +170,22 @@ public class UIComponentScreenShot : MonoBehaviour
 
         // The offsets are fractions of the capture size; xoffset 0.1 on a 500 px wide capture
         // moves the read origin 50 px left.
-        snapShot.ReadPixels(new Rect(drawContents.TransformPoint(drawContents.anchorMin).x - (snapShot.width * xoffset), drawContents.TransformPoint(drawContents.anchorMin).y - (snapShot.height * yoffset), snapShotRT.width, snapShotRT.height), 0, 0);
+        snapShot.ReadPixels(new Rect(drawContents.TransformPoint(drawContents.anchorMin).x - (snapShot.width * xoffset), drawContents.TransformPoint(drawContents.anchorMin).y - (snapShot.height * yoffset), snapShot.width, snapShot.height), 0, 0);
 
         snapShot.Apply();
+        screenshotCaptureCamera.targetTexture = null;
+        RenderTexture.active = null;
+        Destroy(snapShotRT);
         yield return new WaitForEndOfFrame();
         Texture2D newTex = Instantiate(snapShot) as Texture2D;
+        Destroy(snapShot);
         if (cardButtonClicked == false)
         {
             int heightOrWidth = UIController.instance.exportWidthValue;
             TextureScale.Bilinear(newTex, heightOrWidth, heightOrWidth);
         }
         captureSnapShot.SaveTextureToGallery(newTex);
+        Destroy(newTex);
         cardButtonClicked = false;
         savedImageText.text = ChangeText.SaveImageText;
         savedImageText.gameObject.SetActive(true);

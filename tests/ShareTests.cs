@@ -8,11 +8,20 @@ using Xunit;
 
 public class ShareTests : SceneTest
 {
-    static int[] Size(string png)
+    static Texture2D Saved(string png)
     {
         var picture = new Texture2D(1, 1);
         picture.LoadImage(File.ReadAllBytes(png));
-        return new[] { picture.width, picture.height };
+        return picture;
+    }
+
+    static int[] Size(string png) { return new[] { Saved(png).width, Saved(png).height }; }
+
+    // After a capture the camera and ReadPixels are back on the screen.
+    static void AssertBackOnScreen()
+    {
+        Assert.Null(Get<Camera>("Main Camera").targetTexture);
+        Assert.Null(RenderTexture.active);
     }
 
     static bool[] ExportButtons() { return UI.exportPageButtons.Select(b => b.interactable).ToArray(); }
@@ -23,6 +32,9 @@ public class ShareTests : SceneTest
         OpenGamePlay();
         Run("click " + GamePlay + "/ExportButtons/Export200", "frames 3", "click " + GamePlay + "/ExportButtons/Export400", "frames 3");
         Assert.Equal(new[] { 200, 200 }, Size(Gallery().Single()));
+        // The stand-in's screen reads opaque; the image starts inside it.
+        Assert.Equal(255, Saved(Gallery().Single()).GetPixels32()[0].a);
+        AssertBackOnScreen();
         Assert.Equal("Image saved to your gallery", Get<Text>("Canvas/SavedImageText").text);
         Assert.True(Find("Canvas/SavedImageText").activeSelf);
         Assert.Equal(new[] { false, false, false, false }, ExportButtons());
@@ -61,6 +73,8 @@ public class ShareTests : SceneTest
         Assert.Empty(Gallery());
         Run("click Canvas/CardPanel/SaveCardButton", "frames 3");
         Assert.Equal(new[] { 500, 700 }, Size(Gallery().Single()));
+        Assert.DoesNotContain(Saved(Gallery().Single()).GetPixels32(), p => p.a != 255);
+        AssertBackOnScreen();
         Assert.False(Find("Canvas/CardPanel/SaveCardButton").activeSelf);
         Run("frames 30");
         Assert.True(Find("Canvas/CardPanel/SaveCardButton").activeSelf);
@@ -73,6 +87,7 @@ public class ShareTests : SceneTest
         OpenGamePlay();
         Run("click " + GamePlay + "/ExportButtons/Share", "frames 4");
         Assert.True(FB.IsLoggedIn);
+        AssertBackOnScreen();
         Assert.Equal("Image Shared Successfully", Get<Text>("Canvas/MessagePrompt").text);
         Assert.True(Find("Canvas/MessagePrompt").activeSelf);
         Assert.False(Find("Canvas/LoadingScreen").activeSelf);

@@ -45,11 +45,18 @@ namespace UnityEngine
 
         public void Apply() { }
 
+        // Reads from the active render texture, or the screen where none is active. A rect past its
+        // edge reads only the part inside and leaves the other pixels as they were.
         public void ReadPixels(Rect source, int destX, int destY)
         {
-            for (int y = destY; y < Math.Min(height, destY + (int)source.height); y++)
-                for (int x = destX; x < Math.Min(width, destX + (int)source.width); x++)
-                    pixels[y * width + x] = new Color32(0, 0, 0, 255);
+            int sourceWidth = RenderTexture.active != null ? RenderTexture.active.width : Screen.width;
+            int sourceHeight = RenderTexture.active != null ? RenderTexture.active.height : Screen.height;
+            if (source.x < 0 || source.y < 0 || source.x + source.width > sourceWidth || source.y + source.height > sourceHeight)
+                Debug.Log("Trying to read pixels out of bounds");
+            for (int y = 0; y < (int)source.height && destY + y < height; y++)
+                for (int x = 0; x < (int)source.width && destX + x < width; x++)
+                    if ((int)source.x + x >= 0 && (int)source.x + x < sourceWidth && (int)source.y + y >= 0 && (int)source.y + y < sourceHeight)
+                        pixels[(destY + y) * width + destX + x] = new Color32(0, 0, 0, 255);
         }
 
         public byte[] EncodeToPNG()
