@@ -218,8 +218,9 @@ public class UIComponentScreenShot : MonoBehaviour
 
         yield return new WaitForEndOfFrame();
 
-        // The copy is resized, which leaves tex at full screen size.
+        // The copy is resized, and the full-screen tex is no longer needed.
         Texture2D newTex = Instantiate(tex) as Texture2D;
+        Destroy(tex);
 
         float aspectRatio = Screen.height * 1.0f / Screen.width * 1.0f;
 
@@ -240,6 +241,12 @@ public class UIComponentScreenShot : MonoBehaviour
 
         yield return new WaitForEndOfFrame();
 
+        // The photo it replaces, and its texture, are destroyed.
+        if (getInsertPhoto != null)
+        {
+            Destroy(getInsertPhoto.texture);
+            Destroy(getInsertPhoto);
+        }
         getInsertPhoto = Sprite.Create(newTex, new Rect(0, 0, newTex.width, newTex.height), new Vector2(0.5f, 0.5f));
 
         insertPhotoObject.sprite = getInsertPhoto;
@@ -286,6 +293,7 @@ public class UIComponentScreenShot : MonoBehaviour
             Texture2D texture = new Texture2D(50, 50);
             texture.LoadImage(bytearray);
             Texture2D newTex = Instantiate(texture) as Texture2D;
+            Destroy(texture);
 
             yield return new WaitForEndOfFrame();
 
@@ -312,6 +320,11 @@ public class UIComponentScreenShot : MonoBehaviour
 
             Debug.Log("After Complete: " + newTex.height + " : " + newTex.width);
 
+            if (getInsertPhoto != null)
+            {
+                Destroy(getInsertPhoto.texture);
+                Destroy(getInsertPhoto);
+            }
             getInsertPhoto = Sprite.Create(newTex, new Rect(0, 0, newTex.width, newTex.height), new Vector2(0.5f, 0.5f));
 
             insertPhotoObject.sprite = getInsertPhoto;
@@ -321,6 +334,7 @@ public class UIComponentScreenShot : MonoBehaviour
             GetComponent<ColorPicker>().selectedObject.gameObject.SetActive(false);
             GetComponentInChildren<BasicAvatar>().DisableFaceComponenetForPicnchZoom();
         }
+        downloadedAsset.Dispose();
     }
 
     IEnumerator DisableText()

@@ -62,6 +62,9 @@ public class PhotoTests : SceneTest
         Assert.False(Find(GamePlay + "/ExportGroup/ColourMarker").activeSelf || UI.avatarGamePlay.GetChild((int)ItemType.Face).gameObject.activeSelf);
         Run("call " + GamePlay + "/ExportGroup UIComponentScreenShot.InsertPhoto /no/such/photo.png", "frames 3");
         Assert.Same(sprite, Get<Image>(Photo).sprite);
+        Assert.False(sprite.destroyed);
+        Run("call " + GamePlay + "/ExportGroup UIComponentScreenShot.InsertPhoto " + path, "frames 3");
+        Assert.True(sprite.destroyed && sprite.texture.destroyed);
     }
 
     [Fact]
@@ -73,6 +76,8 @@ public class PhotoTests : SceneTest
         Assert.Equal(new[] { 400, 711 }, new[] { sprite.texture.width, sprite.texture.height });
         Assert.Equal(new Vector2(400, 711), PhotoRect.sizeDelta);
         Assert.False(Find(Insert + "/SelfiePlane").activeSelf || Find(Insert + "/SelfieButton").activeSelf);
+        Run("call " + GamePlay + "/ExportGroup UIComponentScreenShot.InsertSelfiePhoto", "frames 3");
+        Assert.True(sprite.destroyed && sprite.texture.destroyed);
     }
 
     [Fact]

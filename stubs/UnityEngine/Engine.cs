@@ -209,7 +209,8 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
-            if (obj is GameObject go && !doomed.Contains(go)) doomed.Add(go);
+            if (obj is GameObject go) { if (!doomed.Contains(go)) doomed.Add(go); }
+            else if (obj != null) obj.destroyed = true;
         }
 
         static void DestroyNow(GameObject go)

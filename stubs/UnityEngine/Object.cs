@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        // A GameObject is destroyed at the end of the frame.
+        // A GameObject is destroyed at the end of the frame, any other object at once.
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
 
         public static T FindObjectOfType<T>() where T : Object

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         public readonly string url;
         public string error { get; private set; }
@@ -31,6 +31,8 @@ namespace UnityEngine
             assetBundle = bundle;
             if (bundle == null) error = "404 Not Found";
         }
+
+        public void Dispose() { }
 
         // The version would pick the cached copy; here every bundle is read from the asset server.
         public static WWW LoadFromCacheOrDownload(string url, int version)
@@ -65,5 +67,7 @@ namespace UnityEngine
         {
             return Texture2D.FromFolder(folder).SelectMany(t => new Object[] { t, Resources.FromTexture(t) }).ToArray();
         }
+
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 }
