@@ -127,12 +127,21 @@ public class LoadItems : MonoBehaviour
         else
         {
             AssetBundle bundle = www.assetBundle;
+            Object[] allAssets = new Object[0];
             if (bundle != null) 
             {
-                Object[] allAssets = bundle.LoadAllAssets();
+                allAssets = bundle.LoadAllAssets();
                 Initiatetextures(allAssets);
+                // The loaded pictures stay; the bundle's own data is let go.
+                bundle.Unload(false);
+            }
+            // With fewer than two assets no picture is added, so nothing else hides the loading screen.
+            if (allAssets.Length < 2)
+            {
+                UIController.instance.ShowHideloadingScreen(false);
             }
         }
+        www.Dispose();
     }
 
     void Initiatetextures(Object[] allAssets)

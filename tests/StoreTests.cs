@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using OnePF;
 using UnityEngine;
@@ -39,6 +41,15 @@ public class StoreTests : SceneTest
         Assert.Equal("M_Orc_Beard_8", LoadItems.instance.allBeardItems.Last().name);
         Assert.Equal(1, PlayerPrefs.GetInt("FA_BANNER"));
         Assert.Contains("banner hidden", Log);
+
+        // A bundle with no picture adds nothing and still hides the loading screen.
+        string empty = Path.Combine(AppContext.BaseDirectory, "AssetServer", "WOD_android.unity3d");
+        Directory.CreateDirectory(empty);
+        OpenIAB.testAnswer = answer;
+        try { Run("click " + Store + "/WOD", "frames 3"); }
+        finally { Directory.Delete(empty); }
+        Assert.Equal(1, PlayerPrefs.GetInt("WOD"));
+        Assert.False(Find("Canvas/LoadingScreen").activeSelf);
     }
 
     [Fact]
