@@ -179,7 +179,7 @@ public class UIPinchZoom : MonoBehaviour
         {
             t += Time.deltaTime * 1;
             thisTransform.localScale = Vector2.Lerp(thisTransform.localScale, scaleTolerp, t);
-            thisTransform.localPosition = Vector2.Lerp(thisTransform.anchoredPosition, positionToLerp, t);
+            thisTransform.anchoredPosition = Vector2.Lerp(thisTransform.anchoredPosition, positionToLerp, t);
             yield return 0;
         }
         isLerping = false;
