@@ -133,8 +133,7 @@ public class UIComponentScreenShot : MonoBehaviour
 
         yield return new WaitForEndOfFrame();
 
-        // The copy is what gets resized and saved, so the pixels read into snapShot stay as
-        // captured.
+        // The copy is what gets resized and saved, so snapShot is no longer needed.
         Texture2D newTex = Instantiate(snapShot) as Texture2D;
         Destroy(snapShot);
         if (cardButtonClicked == false)
