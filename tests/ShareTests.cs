@@ -15,7 +15,7 @@ public class ShareTests : SceneTest
         return picture;
     }
 
-    static int[] Size(string png) { return new[] { Saved(png).width, Saved(png).height }; }
+    static int[] Size(Texture2D picture) { return new[] { picture.width, picture.height }; }
 
     // After a capture the camera and ReadPixels are back on the screen.
     static void AssertBackOnScreen()
@@ -31,9 +31,10 @@ public class ShareTests : SceneTest
     {
         OpenGamePlay();
         Run("click " + GamePlay + "/ExportButtons/Export200", "frames 3", "click " + GamePlay + "/ExportButtons/Export400", "frames 3");
-        Assert.Equal(new[] { 200, 200 }, Size(Gallery().Single()));
+        Texture2D saved = Saved(Gallery().Single());
+        Assert.Equal(new[] { 200, 200 }, Size(saved));
         // The stand-in's screen reads opaque; the image starts inside it.
-        Assert.Equal(255, Saved(Gallery().Single()).GetPixels32()[0].a);
+        Assert.Equal(255, saved.GetPixels32()[0].a);
         AssertBackOnScreen();
         Assert.Equal("Image saved to your gallery", Get<Text>("Canvas/SavedImageText").text);
         Assert.True(Find("Canvas/SavedImageText").activeSelf);
@@ -72,8 +73,9 @@ public class ShareTests : SceneTest
         Run("active Canvas/CardPanel true", "mouse down 540 960", "mouse move 400 960", "mouse up 400 960", "click Canvas/CardPanel/SaveCardButton", "frames 12");
         Assert.Empty(Gallery());
         Run("click Canvas/CardPanel/SaveCardButton", "frames 3");
-        Assert.Equal(new[] { 500, 700 }, Size(Gallery().Single()));
-        Assert.DoesNotContain(Saved(Gallery().Single()).GetPixels32(), p => p.a != 255);
+        Texture2D saved = Saved(Gallery().Single());
+        Assert.Equal(new[] { 500, 700 }, Size(saved));
+        Assert.DoesNotContain(saved.GetPixels32(), p => p.a != 255);
         AssertBackOnScreen();
         Assert.False(Find("Canvas/CardPanel/SaveCardButton").activeSelf);
         Run("frames 30");
