@@ -48,8 +48,8 @@ public class IndividualScrollButton : MonoBehaviour {
 		buttonDistance = rootParent.buttonDistance;
 
 		// For checking the boundary limit so that the toggle only display x count
-		leftBoundWorldPosX =  (float)buttonDistance * ((float)(-1 * totalChild) / 2);
-		rightBoundWorldPosX = (float)buttonDistance * ((float)totalChild / 2);
+		leftBoundWorldPosX =  buttonDistance * (-totalChild / 2f);
+		rightBoundWorldPosX = buttonDistance * (totalChild / 2f);
 	}
 
 	void Start(){

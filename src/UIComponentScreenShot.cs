@@ -134,7 +134,7 @@ public class UIComponentScreenShot : MonoBehaviour
         yield return new WaitForEndOfFrame();
 
         // The copy is what gets resized and saved, so snapShot is no longer needed.
-        Texture2D newTex = Instantiate(snapShot) as Texture2D;
+        Texture2D newTex = Instantiate(snapShot);
         Destroy(snapShot);
         if (cardButtonClicked == false)
         {
@@ -176,7 +176,7 @@ public class UIComponentScreenShot : MonoBehaviour
         RenderTexture.active = null;
         Destroy(snapShotRT);
         yield return new WaitForEndOfFrame();
-        Texture2D newTex = Instantiate(snapShot) as Texture2D;
+        Texture2D newTex = Instantiate(snapShot);
         Destroy(snapShot);
         if (cardButtonClicked == false)
         {
@@ -218,7 +218,7 @@ public class UIComponentScreenShot : MonoBehaviour
         yield return new WaitForEndOfFrame();
 
         // The copy is resized, and the full-screen tex is no longer needed.
-        Texture2D newTex = Instantiate(tex) as Texture2D;
+        Texture2D newTex = Instantiate(tex);
         Destroy(tex);
 
         float aspectRatio = Screen.height * 1.0f / Screen.width * 1.0f;
@@ -291,7 +291,7 @@ public class UIComponentScreenShot : MonoBehaviour
             // The 50x50 size is a placeholder; LoadImage resizes the texture to the decoded image.
             Texture2D texture = new Texture2D(50, 50);
             texture.LoadImage(bytearray);
-            Texture2D newTex = Instantiate(texture) as Texture2D;
+            Texture2D newTex = Instantiate(texture);
             Destroy(texture);
 
             yield return new WaitForEndOfFrame();

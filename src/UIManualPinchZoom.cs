@@ -54,18 +54,18 @@ public class UIManualPinchZoom : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && isMovable)
         {
             PointerEventData ped = new PointerEventData(EventSystem.current);
-            ped.position = (Vector2)Input.mousePosition;
+            ped.position = Input.mousePosition;
             if (IsOverGameObject(ped))
             {
                 isMousePressed = true;
-                currentPos = (Vector2)Input.mousePosition;
+                currentPos = Input.mousePosition;
                 previousPos = currentPos;
             }
         }
         else if (Input.GetMouseButtonUp(0) && isMovable)
         {
             isMousePressed = false;
-            currentPos = (Vector2)Input.mousePosition;
+            currentPos = Input.mousePosition;
             previousPos = currentPos;
         }
     }
@@ -89,14 +89,14 @@ public class UIManualPinchZoom : MonoBehaviour
     public void PointerDown()
     {
         isMousePressed = true;
-        currentPos = (Vector2)Input.mousePosition;
+        currentPos = Input.mousePosition;
         previousPos = currentPos;
     }
 
     public void PointerUp()
     {
         isMousePressed = false;
-        currentPos = (Vector2)Input.mousePosition;
+        currentPos = Input.mousePosition;
         previousPos = currentPos;
     }
 
@@ -150,7 +150,7 @@ public class UIManualPinchZoom : MonoBehaviour
     {
         if (Input.GetMouseButton(0) && isMousePressed)
         {
-            currentPos = (Vector2)Input.mousePosition;
+            currentPos = Input.mousePosition;
             Vector2 difference = currentPos - previousPos;
             Vector2 finalPosition = thisTransform.anchoredPosition + difference;
             thisTransform.anchoredPosition = finalPosition;

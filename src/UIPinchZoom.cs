@@ -271,7 +271,7 @@ public class UIPinchZoom : MonoBehaviour
             Vector2 startPos = thisTransform.anchoredPosition;
             Vector2 relativeTranslation = thisTransform.anchoredPosition - startPos;
 
-            Vector2 newPosition = (Vector2)new Vector3(relativeTranslation.x / thisTransform.localScale.x, relativeTranslation.y / thisTransform.localScale.y);
+            Vector2 newPosition = new Vector2(relativeTranslation.x / thisTransform.localScale.x, relativeTranslation.y / thisTransform.localScale.y);
             newPosition += thisTransform.anchoredPosition;
 
             float ratio = this.thisTransform.localScale.x;
