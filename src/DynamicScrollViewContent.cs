@@ -45,8 +45,6 @@ public class DynamicScrollViewContent : MonoBehaviour {
 			// childCount while new ones are added.
 			Destroy (scrollViewContent.transform.GetChild (i).gameObject);
 		}
-		// This value is not used below; the positions are always based on the template width.
-		float width = arrangement == Arrangement.Horizontal ? scrollItem.GetComponent<RectTransform>().rect.width : scrollItem.GetComponent<RectTransform>().rect.height;
 		// Example: width 100 and gap 10 give item i at x = 60 + 110*i (60, 170, 280...).
 		float initialPos =  scrollItem.GetComponent<RectTransform>().rect.width/2 + gapBetweenTwoItem;
 

@@ -41,7 +41,7 @@ public class IndividualScrollButton : MonoBehaviour {
 			// first then prev go to last
 			prevButton = transform.parent.GetChild (totalChild - 1);
 		} else {
-			prevButton = transform.parent.GetChild (currentIndex - 1);;
+			prevButton = transform.parent.GetChild (currentIndex - 1);
 		}
 		rootParent = transform.root.GetComponent<TestCircularList>();
 

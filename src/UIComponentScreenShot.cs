@@ -221,7 +221,7 @@ public class UIComponentScreenShot : MonoBehaviour
         Texture2D newTex = Instantiate(tex);
         Destroy(tex);
 
-        float aspectRatio = Screen.height * 1.0f / Screen.width * 1.0f;
+        float aspectRatio = Screen.height * 1.0f / Screen.width;
 
         int height = 400;
         // The fixed 400 becomes the x size and the ratio-scaled value the y size; a 1080x1920
@@ -298,7 +298,7 @@ public class UIComponentScreenShot : MonoBehaviour
 
             Debug.Log("Image Byte Array Length : " + newTex.width + " : " + newTex.height);
 
-            float aspectRatio = newTex.height * 1.0f / newTex.width * 1.0f;
+            float aspectRatio = newTex.height * 1.0f / newTex.width;
 
             int height = 400;
             int width = (int)(400 * aspectRatio);

@@ -122,9 +122,6 @@ public class UIPinchZoom : MonoBehaviour
                     Vector2 diff = currentPos - previousPos;
                     Vector2 newPosition = thisTransform.anchoredPosition + diff;
 
-                    float ratio = this.thisTransform.localScale.x;
-                    Vector2 wantedSize = new Vector2(thisTransform.rect.width * ratio, thisTransform.rect.height * ratio);
-
                     thisTransform.anchoredPosition = newPosition;
                     previousPos = currentPos;
                 }
@@ -153,9 +150,6 @@ public class UIPinchZoom : MonoBehaviour
                             Vector2 diff = currentPos - previousPos;
                             Vector2 newPosition = thisTransform.anchoredPosition + diff;
 
-                            float ratio = this.thisTransform.localScale.x;
-                            Vector2 wantedSize = new Vector2(thisTransform.rect.width * ratio, thisTransform.rect.height * ratio);
-
                             thisTransform.anchoredPosition = newPosition;
                             previousPos = currentPos;
                         }
@@ -177,7 +171,7 @@ public class UIPinchZoom : MonoBehaviour
 
         while (t < 1)
         {
-            t += Time.deltaTime * 1;
+            t += Time.deltaTime;
             thisTransform.localScale = Vector2.Lerp(thisTransform.localScale, scaleTolerp, t);
             thisTransform.anchoredPosition = Vector2.Lerp(thisTransform.anchoredPosition, positionToLerp, t);
             yield return 0;
