@@ -19,7 +19,7 @@ public class UIComponentScreenShot : MonoBehaviour
     private float widthScale;
     private float heightScale;
     public Texture2D screenShotForFB;
-    private Sprite getInsertPhoto;
+    private Sprite insertedPhoto;
 
     public GameObject planeImage;
     public RectTransform maskImage;
@@ -223,32 +223,31 @@ public class UIComponentScreenShot : MonoBehaviour
 
         float aspectRatio = Screen.height * 1.0f / Screen.width;
 
-        int height = 400;
-        // The fixed 400 becomes the x size and the ratio-scaled value the y size; a 1080x1920
-        // screen gives 400 x 711.
-        int width = (int)(400 * aspectRatio);
-        insertPhotoObject.GetComponent<RectTransform>().sizeDelta = new Vector2(height, width);
+        int width = 400;
+        // The height follows the screen's aspect; a 1080x1920 screen gives 400 x 711.
+        int height = (int)(width * aspectRatio);
+        insertPhotoObject.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
 
         insertPhotoObject.transform.GetChild(0).GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-        insertPhotoObject.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(height, width);
+        insertPhotoObject.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
 
         // Scale and rotation are reset so a new photo never inherits the last one's zoom or turn.
         insertPhotoObject.transform.localScale = Vector3.one;
         insertPhotoObject.transform.eulerAngles = Vector3.zero;
 
-        TextureScale.Bilinear(newTex, height, width);
+        TextureScale.Bilinear(newTex, width, height);
 
         yield return new WaitForEndOfFrame();
 
         // The photo it replaces, and its texture, are destroyed.
-        if (getInsertPhoto != null)
+        if (insertedPhoto != null)
         {
-            Destroy(getInsertPhoto.texture);
-            Destroy(getInsertPhoto);
+            Destroy(insertedPhoto.texture);
+            Destroy(insertedPhoto);
         }
-        getInsertPhoto = Sprite.Create(newTex, new Rect(0, 0, newTex.width, newTex.height), new Vector2(0.5f, 0.5f));
+        insertedPhoto = Sprite.Create(newTex, new Rect(0, 0, newTex.width, newTex.height), new Vector2(0.5f, 0.5f));
 
-        insertPhotoObject.sprite = getInsertPhoto;
+        insertPhotoObject.sprite = insertedPhoto;
 
         cameraController.EnableDisableSelfiePanelChild(false);
         cameraController.EnableZoomButtons();
@@ -300,18 +299,18 @@ public class UIComponentScreenShot : MonoBehaviour
 
             float aspectRatio = newTex.height * 1.0f / newTex.width;
 
-            int height = 400;
-            int width = (int)(400 * aspectRatio);
+            int width = 400;
+            int height = (int)(width * aspectRatio);
 
-            insertPhotoObject.GetComponent<RectTransform>().sizeDelta = new Vector2(height, width);
+            insertPhotoObject.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
 
             insertPhotoObject.transform.GetChild(0).GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-            insertPhotoObject.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(height, width);
+            insertPhotoObject.transform.GetChild(0).GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
 
             insertPhotoObject.transform.localScale = Vector3.one;
             insertPhotoObject.transform.eulerAngles = Vector3.zero;
 
-            TextureScale.Bilinear(newTex, height, width);
+            TextureScale.Bilinear(newTex, width, height);
 
             Debug.Log("Before Complete: " + newTex.height + " : " + newTex.width);
 
@@ -319,14 +318,14 @@ public class UIComponentScreenShot : MonoBehaviour
 
             Debug.Log("After Complete: " + newTex.height + " : " + newTex.width);
 
-            if (getInsertPhoto != null)
+            if (insertedPhoto != null)
             {
-                Destroy(getInsertPhoto.texture);
-                Destroy(getInsertPhoto);
+                Destroy(insertedPhoto.texture);
+                Destroy(insertedPhoto);
             }
-            getInsertPhoto = Sprite.Create(newTex, new Rect(0, 0, newTex.width, newTex.height), new Vector2(0.5f, 0.5f));
+            insertedPhoto = Sprite.Create(newTex, new Rect(0, 0, newTex.width, newTex.height), new Vector2(0.5f, 0.5f));
 
-            insertPhotoObject.sprite = getInsertPhoto;
+            insertPhotoObject.sprite = insertedPhoto;
 
             FindObjectOfType<CameraController>().EnableZoomButtons();
 
