@@ -7,11 +7,11 @@ using UnityEngine.UI;
 [RequireComponent(typeof(Button))]
 public class ChangeItem : MonoBehaviour {
 
-	private Image child;
+	private Image itemImage;
 	
 	// Awake Function is used to get refrrence of children/Item Image sprite
 	void Awake () {
-		child = GetComponent<Image> ();
+		itemImage = GetComponent<Image> ();
 	}
 	
 	// Start Funcion is used to add listener on the component due to its reativation
@@ -27,19 +27,19 @@ public class ChangeItem : MonoBehaviour {
 	void OnClicked(){
 		// The ItemType value is used as the child index under avatarGamePlay, so the enum order
 		// must match the child order.
-		int number = (int)UIController.instance.currentItemSelected;
+		int childIndex = (int)UIController.instance.currentItemSelected;
 
 		if (UIController.instance.currentItemSelected == ItemType.Beard) {
 			// The Beard Image may have been disabled by random assembly, so it is turned back on
 			// first.
-			UIController.instance.avatarGamePlay.GetChild (number).GetComponent<Image> ().enabled = true;
+			UIController.instance.avatarGamePlay.GetChild (childIndex).GetComponent<Image> ().enabled = true;
 		}
 		// Cross is used to lessen bugs so they are grouped together
-		if (child.sprite.name == UIController.instance.cross.name) {
-			UIController.instance.avatarGamePlay.GetChild (number).gameObject.SetActive (false);
+		if (itemImage.sprite.name == UIController.instance.cross.name) {
+			UIController.instance.avatarGamePlay.GetChild (childIndex).gameObject.SetActive (false);
 		} else {
-			UIController.instance.avatarGamePlay.GetChild (number).gameObject.SetActive (true);
-			UIController.instance.avatarGamePlay.GetChild (number).GetComponent<Image> ().sprite = child.sprite;
+			UIController.instance.avatarGamePlay.GetChild (childIndex).gameObject.SetActive (true);
+			UIController.instance.avatarGamePlay.GetChild (childIndex).GetComponent<Image> ().sprite = itemImage.sprite;
 
 		}
 		DisableAllGlow();

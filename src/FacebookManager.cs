@@ -306,11 +306,11 @@ public class FacebookManager : MonoBehaviour
 	private void SubmitScore (string xp)
 	{
 		PlayerPrefs.SetInt ("LeaderBoardScore", int.Parse(xp));
-		Dictionary<string, string> previousXPValue = new Dictionary<string, string>();
+		Dictionary<string, string> scoreData = new Dictionary<string, string>();
 
-		previousXPValue["score"] = xp;
+		scoreData["score"] = xp;
 
-		FB.API("/me/scores", HttpMethod.POST, ScoreSubmitCallback, previousXPValue);
+		FB.API("/me/scores", HttpMethod.POST, ScoreSubmitCallback, scoreData);
 	}
 	private void ScoreSubmitCallback(IResult result)
 	{
