@@ -112,16 +112,16 @@ public class CircularScollList : MonoBehaviour {
                 panelCurrentPos = panelNextPos;
                 this.GetComponent<RectTransform>().anchoredPosition = new Vector2(panelNextPos, this.GetComponent<RectTransform>().anchoredPosition.y);
                 // Setting  Next and Previous value
-                int temp = numberOfItem / 2;
-                if (panelNextPos < -(diffBetweenTwoItem * (temp + 1) - 1))
+                int halfCount = numberOfItem / 2;
+                if (panelNextPos < -(diffBetweenTwoItem * (halfCount + 1) - 1))
                 {
-                    panelNextPos = temp * diffBetweenTwoItem;
+                    panelNextPos = halfCount * diffBetweenTwoItem;
                     panelCurrentPos = panelNextPos;
                     this.GetComponent<RectTransform>().anchoredPosition = new Vector2(panelNextPos, this.GetComponent<RectTransform>().anchoredPosition.y);
                 }
-                else if (panelNextPos >= diffBetweenTwoItem * (temp + 1))
+                else if (panelNextPos >= diffBetweenTwoItem * (halfCount + 1))
                 {
-                    panelNextPos = -temp * diffBetweenTwoItem;
+                    panelNextPos = -halfCount * diffBetweenTwoItem;
                     panelCurrentPos = panelNextPos;
                     this.GetComponent<RectTransform>().anchoredPosition = new Vector2(panelNextPos, this.GetComponent<RectTransform>().anchoredPosition.y);
                 }

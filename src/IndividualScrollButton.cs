@@ -22,10 +22,10 @@ public class IndividualScrollButton : MonoBehaviour {
 
 		// To get current child index
 		for (int i = 0; i < totalChild; i++) {
-			Transform j = transform.parent.GetChild (i);
+			Transform sibling = transform.parent.GetChild (i);
 			// The index is found by matching position, so two siblings at the same position would
 			// give a wrong index.
-			if (j.position == transform.position) {
+			if (sibling.position == transform.position) {
 				currentIndex = i;
 			}
 		}

@@ -59,7 +59,7 @@ public class LoadItems : MonoBehaviour
         }
     }
 
-    IEnumerator Load(string path, List<Sprite> obj)
+    IEnumerator Load(string path, List<Sprite> itemList)
     {
         UIController.instance.ShowHideloadingScreen(true);
         // Yielding before the blocking Resources.LoadAll lets the loading screen draw first.
@@ -67,13 +67,13 @@ public class LoadItems : MonoBehaviour
         Sprite[] items = Resources.LoadAll<Sprite>(path);
         yield return new WaitForEndOfFrame();
         for (int i = 0; i < items.Length; i++)
-            obj.Add(items[i]);
+            itemList.Add(items[i]);
 
         // Every set except Background and Body gets the cross sprite at index 0, so their
         // Resources pictures start at index 1 and downloaded ones follow.
         if (path != "Background" && path != "Body")
         {
-            obj.Insert(0, UIController.instance.cross);
+            itemList.Insert(0, UIController.instance.cross);
         }
         UIController.instance.ShowHideloadingScreen(false);
     }

@@ -65,13 +65,13 @@ public class TestCircularList : MonoBehaviour {
         }       
 	}
 
-    void LerpToBttn(float i)
+    void LerpToBttn(float targetX)
     {
-        Vector2 newPos = new Vector2(i, panel.anchoredPosition.y);
+        Vector2 newPos = new Vector2(targetX, panel.anchoredPosition.y);
 
         // A factor of deltaTime×10 covers about a sixth of the remaining gap per frame at 60 fps.
         // The panel never lands exactly, so V2Equal uses a tolerance.
-        float newX = Mathf.Lerp(panel.anchoredPosition.x, i, Time.deltaTime * 10f);
+        float newX = Mathf.Lerp(panel.anchoredPosition.x, targetX, Time.deltaTime * 10f);
         Vector2 newXPos = new Vector2(newX, panel.anchoredPosition.y);
 
         panel.anchoredPosition = newXPos;

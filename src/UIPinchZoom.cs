@@ -164,7 +164,7 @@ public class UIPinchZoom : MonoBehaviour
     /// lands exactly on the target once t reaches 1. Panning and toggling wait while isLerping is
     /// set.
     /// </summary>
-    public IEnumerator LerpScale(Vector2 scaleTolerp, Vector2 positionToLerp)
+    public IEnumerator LerpScale(Vector2 scaleToLerp, Vector2 positionToLerp)
     {
         isLerping = true;
         float t = 0;
@@ -172,7 +172,7 @@ public class UIPinchZoom : MonoBehaviour
         while (t < 1)
         {
             t += Time.deltaTime;
-            thisTransform.localScale = Vector2.Lerp(thisTransform.localScale, scaleTolerp, t);
+            thisTransform.localScale = Vector2.Lerp(thisTransform.localScale, scaleToLerp, t);
             thisTransform.anchoredPosition = Vector2.Lerp(thisTransform.anchoredPosition, positionToLerp, t);
             yield return 0;
         }
